@@ -1,0 +1,60 @@
+using UnityEngine;
+
+/// <summary>
+/// Level-end screen with only retry and main menu. LevelCompleted is static and is not cleared by
+/// any button here.
+/// </summary>
+public class Level_Clear_Script4 : MonoBehaviour {
+	public GUISkin guiSkin;
+	public AudioClip btn_click;
+	//Condition for checking Level Completion
+	public static bool LevelCompleted = false;
+	public Texture missioncomplete;
+	//For Getting Screen Dimenson
+	float SW = Screen.width, SH = Screen.height;
+	bool isLevelClearAds;
+	void Start(){
+	}
+	
+	void Update(){
+	}
+	
+	void OnTriggerEnter(Collider box){
+		// Only objects tagged "Player" end the level.
+		if (box.gameObject.tag == "Player") {
+			Debug.Log("Level Completed");
+			LevelCompleted = true;
+		}
+	}
+	
+	void OnGUI() {
+		
+		
+		GUI.skin = guiSkin;
+		
+		
+		if (LevelCompleted) {
+			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),missioncomplete);
+			
+			// For reloading..this scene
+			if (GUI.Button (new Rect (Screen.width * 0.33f, Screen.height * 0.35f, Screen.width * 0.34f, Screen.height * 0.13f),"", guiSkin.customStyles[20])) {
+				// Reloads the current scene by its build index.
+				Application.LoadLevel(Application.loadedLevel);// for Loading same level
+				if(PlayerPrefs.GetString ("Sound Status") == "True") 
+					audio.PlayOneShot(btn_click, 20f);//for sound
+			} 
+			// For Going to Main Menu
+			if (GUI.Button (new Rect (Screen.width * 0.33f, Screen.height * 0.55f, Screen.width * 0.34f, Screen.height * 0.13f),"", guiSkin.customStyles[4])) {
+				if(PlayerPrefs.GetString ("Sound Status") == "True") 
+					audio.PlayOneShot(btn_click, 20f);//for Sound
+				Application.LoadLevel(0); // for Loading Mani Menu
+				// Restores time in case the menu is reached from a paused or stopped state.
+				Time.timeScale = 1f;
+		
+			}
+		}
+	
+		
+
+	} 
+}
