@@ -321,7 +321,7 @@ public class GameController : MonoBehaviour {
 				DeathSound = false;
 			}
 
-			Invoke("gameOver",0.5f);
+			Invoke("gameover",0.5f);
 
 			GUI.Box (new Rect(0, 0, SW, SH),
 				string.Empty, guiSkin.customStyles[19]);
