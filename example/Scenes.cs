@@ -9,19 +9,19 @@ using Object = UnityEngine.Object;
 public static class Scenes {
 	public static void Register() {
 		Engine.levels[0] = () => new GameObject("Main menu (level 0): none of the game's scripts");
-		Engine.levels[1] = Level<GameController, Level_Clear_Script>;
-		Engine.levels[2] = Level<GameManager1, Level_Clear_Script1>;
-		Engine.levels[3] = Level<GamePlayControl, Level_Clear_Script2>;
-		Engine.levels[4] = Level<GameController, Level_Clear_Script3>;
-		Engine.levels[5] = Level<GameManager1, Level_Clear_Script4>;
-		Engine.levels[6] = Level<GameController, Level_Clear_Script1>;
+		Engine.levels[1] = () => Level<GameController, Level_Clear_Script>();
+		Engine.levels[2] = () => Level<GameManager1, Level_Clear_Script1>();
+		Engine.levels[3] = () => Level<GamePlayControl, Level_Clear_Script2>();
+		Engine.levels[4] = () => Level<GameController, Level_Clear_Script3>().AddComponent<GameController1>();
+		Engine.levels[5] = () => Level<GameManager1, Level_Clear_Script4>();
+		Engine.levels[6] = () => Level<GameController, Level_Clear_Script1>().AddComponent<GameController2>();
 	}
 
 	/// <summary>
 	/// A level ruled by TManager and ended by the TLevelEnd trigger. The player looks along +z from
 	/// the camera; the surfaces and the enemies stand in front of it, the pickups behind it.
 	/// </summary>
-	static void Level<TManager, TLevelEnd>() where TManager : MonoBehaviour, new() where TLevelEnd : MonoBehaviour, new() {
+	static GameObject Level<TManager, TLevelEnd>() where TManager : MonoBehaviour, new() where TLevelEnd : MonoBehaviour, new() {
 		// The level-end trigger comes first, so that its buttons take a click before the manager's.
 		var levelEnd = Make("Level_End", z: -40);
 		levelEnd.AddComponent<Collider>();
@@ -65,10 +65,15 @@ public static class Scenes {
 		for (int i = 1; i <= 2; i++) {
 			var enemy = Make("Enemy" + i, enemies, "Enemy", -3 * i, 1.5f, 10);
 			enemy.AddComponent<CapsuleCollider>();
-			enemy.AddComponent<StaticEnemyAI>();
+			if (i == 1)
+				enemy.AddComponent<StaticEnemyAI>();
+			else
+				enemy.AddComponent<SniperEnemy2>();
 			Clips(enemy, "Knocked_backward", "Daying_on_back");
 		}
 		Make("Enemies_Ins", active: false).AddComponent<StaticEnemyAI_Ins>();
+		Make("Sniper", y: 8, z: 60).AddComponent<SniperEnemyAI>();
+		Make("SentryGun", x: -20, z: 30).AddComponent<sentryGun>();
 		for (int i = 1; i <= 2; i++) {
 			Make("Bomb" + i, x: 10 * i, z: 30, active: false);
 			Make("Bomb" + i + "_Pickup", tag: "Bomb" + i, x: 10 * i, z: -20).AddComponent<Collider>();
@@ -79,6 +84,7 @@ public static class Scenes {
 		var skin = new GUISkin { name = "guiSkin", customStyles = Enumerable.Range(0, 32).Select(i => new GUIStyle { name = i.ToString() }).ToArray() };
 		foreach (var script in Engine.scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
 			Wire(script, skin);
+		return manager;
 	}
 
 	static GameObject Make(string name, GameObject parent = null, string tag = "Untagged", float x = 0, float y = 0, float z = 0, bool active = true) {

@@ -127,7 +127,7 @@ namespace UnityEngine {
 		}
 
 		public void SendMessage(string methodName, object value) {
-			foreach (var behaviour in components.OfType<MonoBehaviour>().ToList())
+			foreach (var behaviour in components.OfType<MonoBehaviour>().Where(b => b.isActiveAndEnabled).ToList())
 				behaviour.Send(methodName, value);
 		}
 
