@@ -84,8 +84,9 @@ public static class Program {
 			Engine.Print(arg + " = " + Field(arg).GetValue(null));
 			break;
 		case "set":
-			var field = Field(arg.Split(' ')[0]);
-			field.SetValue(null, Convert.ChangeType(arg.Split(' ')[1], field.FieldType, CultureInfo.InvariantCulture));
+			var nameAndValue = arg.Split(' ');
+			var field = Field(nameAndValue[0]);
+			field.SetValue(null, Convert.ChangeType(nameAndValue[1], field.FieldType, CultureInfo.InvariantCulture));
 			break;
 		case "":
 			break;

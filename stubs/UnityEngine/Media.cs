@@ -27,11 +27,11 @@ namespace UnityEngine {
 
 		public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState();
 
-		public bool Play(string animation, PlayMode mode) => Start(animation);
+		public bool Play(string animation, PlayMode mode) => PlayState(animation);
 
-		public void CrossFade(string animation, float fadeLength, PlayMode mode) => Start(animation);
+		public void CrossFade(string animation, float fadeLength, PlayMode mode) => PlayState(animation);
 
-		bool Start(string animation) {
+		bool PlayState(string animation) {
 			if (!states.ContainsKey(animation)) {
 				Debug.LogError("The animation state " + animation + " could not be played because it couldn't be found");
 				return false;

@@ -79,9 +79,10 @@ namespace UnityEngine {
 					continue;
 				var toCentre = obj.transform.position - ray.origin;
 				float along = Vector3.Dot(toCentre, ray.direction);
-				float squaredMiss = Vector3.Dot(toCentre, toCentre) - along * along;
+				float squaredDistance = Vector3.Dot(toCentre, toCentre);
+				float squaredMiss = squaredDistance - along * along;
 				float squaredRadius = collider.radius * collider.radius;
-				if (squaredMiss > squaredRadius || Vector3.Dot(toCentre, toCentre) < squaredRadius)
+				if (squaredMiss > squaredRadius || squaredDistance < squaredRadius)
 					continue;
 				float distance = along - MathF.Sqrt(squaredRadius - squaredMiss);
 				if (distance < 0 || distance >= nearest)
