@@ -212,8 +212,8 @@ public class FireButton : MonoBehaviour
 			
 
        if(Application.platform == RuntimePlatform.WindowsEditor){
-			// With no rounds left, the reload starts on every frame until reloadAmmo runs 2.5 s
-			// later. reloadSound stops the sound from repeating.
+			// With no rounds left, Reload is called on every frame until reloadAmmo runs 2.5 s
+			// later. reloadSound keeps the sound, the refill and the unlock to the first call.
 			if(Gun.currentRounds <= 0)
 			{
 				lockIdleAnimation();
@@ -422,13 +422,16 @@ public class FireButton : MonoBehaviour
 		GameObject.Find("PlayerSolider").animation.CrossFade("StandingReloadM4",0.5f, PlayMode.StopAll);
 		
         // flag is always true. reloadSound stays false from the first call until reloadAmmo, so
-        // repeated calls don't replay the sound.
+        // repeated calls don't replay the sound or queue another refill and unlock.
         if (PlayerPrefs.GetString("Sound Status") == "True" && reloadSound == flag)
             audio.PlayOneShot(Reload_sound, 2F);
 		
+		if (reloadSound == flag)
+		{
 		Invoke("unlockIdleAnimation",3);
 		
 		Invoke("reloadAmmo",2.5f);
+		}
 		
 		reloadSound = false;
     }

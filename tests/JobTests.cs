@@ -63,6 +63,9 @@ public class JobTests : Play {
 		Run("level 1", "frames 1", "hold B", "frames 1", "release B", "hold X", "frames 1");
 		Assert.True(FireButton.dontPlayIdleAnimation);
 		Assert.Equal(10, Gun.currentRounds);
+		// Once firing unlocks, no refill is left queued from the frames spent at 0 rounds.
+		Run("release X", "set Gun.currentRounds 0", "wait 3.2", "hold X", "frames 10");
+		Assert.Equal(0, Gun.currentRounds);
 	}
 
 	[Fact]
