@@ -166,6 +166,8 @@ public class GameController : MonoBehaviour {
 				
 				Bomb1.SetActive(false);
 				Bomb2.SetActive(false);
+				PlayerPickUp.Bomb1_bool = false;
+				PlayerPickUp.Bomb2_bool = false;
 
 				if(PlayerPrefs.GetString("Sound Status") == "True")
 					audio.PlayOneShot (Bomb_Explosion, 20);

@@ -119,6 +119,8 @@ public class GameManager1 : MonoBehaviour {
 				
 				Bomb1.SetActive(false);
 				Bomb2.SetActive(false);
+				PlayerPickUp.Bomb1_bool = false;
+				PlayerPickUp.Bomb2_bool = false;
 
 				if(PlayerPrefs.GetString("Sound Status") == "True")
 					audio.PlayOneShot (Bomb_Explosion, 20);

@@ -10,6 +10,12 @@ public class PlayerPickUp : MonoBehaviour {
 	[System.NonSerialized]
 	public static bool Bomb2_bool;
 
+	// The flags outlast a scene load, and a new level's player has picked up nothing.
+	void Start(){
+		Bomb1_bool = false;
+		Bomb2_bool = false;
+	}
+
 	void OnTriggerEnter(Collider other){
 		if (other.gameObject.tag == "Bomb1")
 			Bomb1_bool = true;

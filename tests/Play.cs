@@ -34,9 +34,9 @@ public abstract class Play {
 	protected static bool Shown(string kind, string style, string text = null) =>
 		Engine.screen.Any(call => call.kind == kind && (style == null || call.style == style) && (text == null || call.text == text));
 
-	/// <summary>Picks up both bombs in the level, then explodes them with the Bomb button.</summary>
+	/// <summary>Picks up Bomb2 and reloads the level, then picks up both bombs and explodes them with the Bomb button.</summary>
 	protected static void PlayBombs(int level) {
-		Run("pref Sound Status=True", "level " + level, "frames 1", "enter Bomb1_Pickup", "frames 1");
+		Run("pref Sound Status=True", "level " + level, "frames 1", "enter Bomb2_Pickup", "level " + level, "frames 1", "enter Bomb1_Pickup", "frames 1");
 		Assert.NotNull(Find("Bomb1"));
 		Assert.Null(Find("Bomb2"));
 		Assert.False(Shown("Button", null, "Bomb"));
@@ -49,5 +49,7 @@ public abstract class Play {
 		Assert.Contains("sound: Bomb_Explosion", lines);
 		Run("wait 2.1");
 		Assert.Equal(0, Count("Explosion_Prefab(Clone)"));
+		Assert.Null(Find("Bomb1"));
+		Assert.False(Shown("Button", null, "Bomb"));
 	}
 }
