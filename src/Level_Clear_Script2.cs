@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Level-end screen whose Next button jumps to a fixed scene. LevelCompleted is static and is not
-/// cleared by any button here.
+/// Level-end screen whose Next button jumps to a fixed scene. LevelCompleted is static and each
+/// button clears it.
 /// </summary>
 public class Level_Clear_Script2 : MonoBehaviour {
 	public GUISkin guiSkin;
@@ -41,6 +41,7 @@ public class Level_Clear_Script2 : MonoBehaviour {
 				Application.LoadLevel(5);	// for Loading next level
 				if(PlayerPrefs.GetString ("Sound Status") == "True") 
 					audio.PlayOneShot(btn_click,20f);	// for Sound
+				LevelCompleted=false;
 			}
 
 			// For reloading..this scene
@@ -48,6 +49,7 @@ public class Level_Clear_Script2 : MonoBehaviour {
 				Application.LoadLevel(Application.loadedLevel);// for Loading same level
 				if(PlayerPrefs.GetString ("Sound Status") == "True") 
 					audio.PlayOneShot(btn_click, 20f);//for sound
+				LevelCompleted=false;
 			} 
 			// For Going to Main Menu
 			if (GUI.Button (new Rect (Screen.width * 0.33f, Screen.height * 0.65f, Screen.width * 0.34f, Screen.height * 0.13f),"", guiSkin.customStyles[4])) {
@@ -56,6 +58,7 @@ public class Level_Clear_Script2 : MonoBehaviour {
 				Application.LoadLevel(0); // for Loading Mani Menu
 				// Restores time in case the menu is reached from a paused or stopped state.
 				Time.timeScale = 1f;
+				LevelCompleted=false;
 			}
 		}
 	

@@ -66,11 +66,12 @@ public class RuleTests : Play {
 	}
 
 	[Fact]
-	public void LevelCompleted_is_cleared_by_Level_Clear_Script_buttons_and_left_set_by_Script2() {
-		Run("level 1", "frames 1", "enter Level_End", "frames 1", "click 300 400", "frames 1");
-		Assert.False(Level_Clear_Script.LevelCompleted);
-		Run("level 3", "frames 1", "enter Level_End", "frames 1", "click 640 420", "frames 1");
-		Assert.True(Level_Clear_Script2.LevelCompleted);
+	public void Retry_clears_LevelCompleted_so_the_reloaded_level_is_played() {
+		foreach (var (level, retry) in new[] { (1, "300 400"), (3, "640 420"), (4, "640 420"), (5, "640 330") }) {
+			Run("level " + level, "frames 1", "enter Level_End", "frames 1");
+			Assert.Contains("load level " + level, Run("click " + retry, "frames 2"));
+			Assert.False(Shown("DrawTexture", null, "missioncomplete"));
+		}
 	}
 
 	[Fact]
