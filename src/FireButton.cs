@@ -300,7 +300,8 @@ public class FireButton : MonoBehaviour
 	 		if(!istexFire)
 	 		{
 				// One shot is fired per frame while a touch stays on the button. istexFire is set
-				// back to true so that the next frame needs a fresh hit test.
+				// back to true, fired or not, so that the next frame needs a fresh hit test.
+				istexFire = true;
 				if(dontPlayIdleAnimation == false && Gun.currentRounds >0)
 		 		{
 			
@@ -317,7 +318,6 @@ public class FireButton : MonoBehaviour
 			 		}
 			
 			
-			 		istexFire = true;
 			 		fireSelected = true;
 					if(Crouch_Button.enabled || CrouchTouch_Button.enabled)
 					{
