@@ -11,10 +11,10 @@ public static class Scenes {
 		Engine.levels[0] = () => new GameObject("Main menu (level 0): none of the game's scripts");
 		Engine.levels[1] = () => Level<GameController, Level_Clear_Script>();
 		Engine.levels[2] = () => Level<GameManager1, Level_Clear_Script1>();
-		Engine.levels[3] = () => Level<GamePlayControl, Level_Clear_Script2>();
+		Engine.levels[3] = () => Level<GamePlayControl, Level_Clear_Script>();
 		Engine.levels[4] = () => Level<GameController, Level_Clear_Script3>().AddComponent<GameController1>();
 		Engine.levels[5] = () => Level<GameManager1, Level_Clear_Script4>();
-		Engine.levels[6] = () => Level<GameController, Level_Clear_Script1>().AddComponent<GameController2>();
+		Engine.levels[6] = () => Level<GameController, Level_Clear_Script2>().AddComponent<GameController2>();
 	}
 
 	/// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Draws the in-play HUD, the pause overlay and the death screen with IMGUI. Its static fields are
+/// Draws the in-play HUD and the pause, death and win screens with IMGUI. Its static fields are
 /// read and written by other scripts, and they keep their values across scene loads.
 /// </summary>
 public class GamePlayControl:MonoBehaviour {
@@ -58,12 +58,13 @@ public class GamePlayControl:MonoBehaviour {
 	public static bool Deatth_Ad=true;
 	public static bool Win_Ad=true;
 	/// <summary>
-	/// Static state survives Application.LoadLevel, so a retry would otherwise inherit the paused
-	/// or dead state. timeScale goes back to 1 because the pause and death screens leave it at 0.
+	/// Static state survives Application.LoadLevel, so a retry would otherwise inherit the paused,
+	/// dead or won state. timeScale goes back to 1 because the pause and death screens leave it at 0.
 	/// </summary>
 	void Start() {
 		
 		Objectives = 0;
+		Level_Clear_Script.LevelCompleted = false;
 		Disable_Control.SetActive (true);
 		Touch_Control.SetActive (true);
 		isPlayerDestroyed=false;
@@ -261,7 +262,8 @@ public class GamePlayControl:MonoBehaviour {
 				Deatth_Ad=false;
 			}
 		}
-		// Winscreen
+		// Winscreen, once the level is complete
+		if(Level_Clear_Script.LevelCompleted) {
 		GUI.DrawTexture (new Rect  (Screen.width * 0.0005f,Screen.height * 0.18f, Screen.width * 0.9991f, Screen.height * 0.58f), Youwin);
 		// Restart
 		if(GUI.Button(new Rect(Screen.width * 0.4f, Screen.height * 0.36f , Screen.width * 0.2f, Screen.height * 0.28f), "", guiSkin.customStyles[12])) {
@@ -281,6 +283,7 @@ public class GamePlayControl:MonoBehaviour {
 				audio.PlayOneShot(buttonClick, 2);
 						StartCoroutine ("Load");
 			Application.LoadLevel(0);
+		}
 		}
 	}
 

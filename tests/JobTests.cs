@@ -205,7 +205,7 @@ public class JobTests : Play {
 	[Fact]
 	public void J14_GamePlayControl_pauses_with_a_volume_slider_and_shows_death_and_win_screens() {
 		Run("level 3", "frames 1");
-		Assert.True(Shown("Label", "31", "0") && Shown("DrawTexture", null, "Youwin"));
+		Assert.True(Shown("Label", "31", "0") && !Shown("DrawTexture", null, "Youwin"));
 		Run("click 1180 20", "frames 1");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, PlayerPrefs.GetInt("Pause"));
@@ -227,6 +227,12 @@ public class JobTests : Play {
 		Assert.True(Shown("DrawTexture", null, "gameOver"));
 		Assert.Contains("load level 3", Run("click 600 400", "frames 1"));
 		Assert.Contains("load level 0", Run("frames 1", "set GamePlayControl.playerHealth 0", "frames 1", "click 900 400", "frames 1"));
+
+		Run("level 3", "frames 1", "enter Level_End", "frames 1");
+		Assert.True(Shown("DrawTexture", null, "Youwin"));
+		Assert.Contains("load level 3", Run("click 600 400", "frames 2"));
+		Assert.False(Shown("DrawTexture", null, "Youwin"));
+		Assert.Contains("load level 0", Run("enter Level_End", "frames 1", "click 900 400", "frames 1"));
 	}
 
 	[Fact]

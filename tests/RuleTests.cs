@@ -61,13 +61,13 @@ public class RuleTests : Play {
 
 	[Fact]
 	public void Next_of_Script2_and_Script3_goes_to_levels_5_and_6_whatever_the_level() {
-		Assert.Contains("load level 5", Run("level 3", "frames 1", "enter Level_End", "frames 1", "click 640 290", "frames 1"));
+		Assert.Contains("load level 5", Run("level 6", "frames 1", "enter Level_End", "frames 1", "click 640 290", "frames 1"));
 		Assert.Contains("load level 6", Run("level 4", "frames 1", "enter Level_End", "frames 1", "click 640 290", "frames 1"));
 	}
 
 	[Fact]
 	public void Retry_clears_LevelCompleted_so_the_reloaded_level_is_played() {
-		foreach (var (level, retry) in new[] { (1, "300 400"), (3, "640 420"), (4, "640 420"), (5, "640 330") }) {
+		foreach (var (level, retry) in new[] { (1, "300 400"), (6, "640 420"), (4, "640 420"), (5, "640 330") }) {
 			Run("level " + level, "frames 1", "enter Level_End", "frames 1");
 			Assert.Contains("load level " + level, Run("click " + retry, "frames 2"));
 			Assert.False(Shown("DrawTexture", null, "missioncomplete"));
