@@ -166,27 +166,23 @@ public class FireButton : MonoBehaviour
 		rectFire = new Rect(SW - SH*0.237f, SH - SH*0.9f, SH*0.216f, SH*0.216f);
 		
 		
-		float ps_x = (Screen.width* 0.8f);  
 	            Rect new_rect = guiTexture.pixelInset;
-		        new_rect.x = ps_x;
+		        new_rect.x = Screen.width* 0.8f;
 	            guiTexture.pixelInset = new_rect;
 
-	            float ps_y = (Screen.height*0.1f);
 	            new_rect = guiTexture.pixelInset;
-	            new_rect.y= ps_y;
+	            new_rect.y= Screen.height*0.1f;
 	            guiTexture.pixelInset = new_rect;
 		
 		
-		float  size_x = (Screen.width*0.1f);   
 	            new_rect = guiTexture.pixelInset;
-		        new_rect.width = size_x;
+		        new_rect.width = Screen.width*0.1f;
 	            guiTexture.pixelInset = new_rect;
 		
 		// The height is taken from screen width, like the width, so the button stays square. At
 		// 1280 wide it is 128 by 128.
-		float size_y = (Screen.width*0.1f);
 	            new_rect = guiTexture.pixelInset;
-	            new_rect.height= size_y;
+	            new_rect.height= Screen.width*0.1f;
 	            guiTexture.pixelInset = new_rect;
 		
 		
@@ -203,8 +199,6 @@ public class FireButton : MonoBehaviour
 	}
     public virtual void Update()
     {
-        bool flag =  true;
-
 		// The touch area is 14% of screen width and ends 1.4% short of the right edge. At 1280x800
 		// it is x = 1082.88, width 179.2, y = 12.8, height 160.
 		shootTexture.pixelInset = new Rect(Screen.width - Screen.width*0.14f*1.1f, Screen.height*0.016f, Screen.width*0.14f, Screen.height*0.2f);
@@ -231,10 +225,9 @@ public class FireButton : MonoBehaviour
 
 					Gun.currentRounds--;
 			
-		 			// flag is always true. The sound plays at most once per 0.1 s because
-		 			// playFireSoundTrue resets playFireSound, while rounds are used every frame
-		 			// the key is held.
-		 			if(playFireSound == flag )
+		 			// The sound plays at most once per 0.1 s because playFireSoundTrue resets
+		 			// playFireSound, while rounds are used every frame the key is held.
+		 			if(playFireSound)
 			 		{
 				 		if(PlayerPrefs.GetString("Sound Status")=="True")
 			 				audio.PlayOneShot(FiringSound);
@@ -309,7 +302,7 @@ public class FireButton : MonoBehaviour
 					bulletCount--;
 					Gun.currentRounds--;
 			
-		 			if(playFireSound == flag )
+		 			if(playFireSound)
 			 		{
 				 		if(PlayerPrefs.GetString("Sound Status")=="True")
 			 				audio.PlayOneShot(FiringSound);
@@ -417,16 +410,14 @@ public class FireButton : MonoBehaviour
     public virtual void Reload()
     {
 		
-		bool flag =  true;
-		
 		GameObject.Find("PlayerSolider").animation.CrossFade("StandingReloadM4",0.5f, PlayMode.StopAll);
 		
-        // flag is always true. reloadSound stays false from the first call until reloadAmmo, so
-        // repeated calls don't replay the sound or queue another refill and unlock.
-        if (PlayerPrefs.GetString("Sound Status") == "True" && reloadSound == flag)
+        // reloadSound stays false from the first call until reloadAmmo, so repeated calls don't
+        // replay the sound or queue another refill and unlock.
+        if (PlayerPrefs.GetString("Sound Status") == "True" && reloadSound)
             audio.PlayOneShot(Reload_sound, 2F);
 		
-		if (reloadSound == flag)
+		if (reloadSound)
 		{
 		Invoke("unlockIdleAnimation",3);
 		
@@ -465,8 +456,6 @@ public class FireButton : MonoBehaviour
 
       public virtual void OnGUI()
 {
-        FireButton script = this;
-
 	    // The ammo counter and stance toggle are hidden once the level is complete. The reload
 	    // button and crosshair are still drawn.
 	    if(!Level_Clear_Script.LevelCompleted)
@@ -518,7 +507,7 @@ public class FireButton : MonoBehaviour
 		{
 			
 			
-			script.lockIdleAnimation();
+			lockIdleAnimation();
 			Reload();
 		}
 		
