@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that the scripts rest on.</summary>
 public class RuleTests : Play {
 	[Fact]
 	public void Hits_on_all_enemies_count_together_and_the_tenth_kills_the_one_hit() {

@@ -1,10 +1,10 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, numbered as there.</summary>
-public class JobTests : Play {
+/// <summary>One test for each thing the scripts do.</summary>
+public class ScriptTests : Play {
 	[Fact]
-	public void J01_Fire_spends_a_round_a_frame_and_hands_the_shot_to_the_gun() {
+	public void Fire_spends_a_round_a_frame_and_hands_the_shot_to_the_gun() {
 		var lines = Run("pref Sound Status=True", "level 1", "hold X", "frames 1");
 		Assert.Equal(59, FireButton.bulletCount);
 		Assert.Equal(59, Gun.currentRounds);
@@ -19,7 +19,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J02_Impacts_spawn_the_surface_prefab_with_its_sound_for_a_quarter_second() {
+	public void Impacts_spawn_the_surface_prefab_with_its_sound_for_a_quarter_second() {
 		Run("pref Sound Status=True", "level 1");
 		var impacts = new[] { ("Dirt", "prefebDirt", "metalSound"), ("Metal", "prefabmetal", "metalSound"), ("Wood", "prefabwood", "WoodSound"),
 			("Concrete", "prefabconcrete", "ConcreteSound"), ("Wall", "prefabmetal", "metalSound"), ("Water", "prefabwater", "WaterSound") };
@@ -36,7 +36,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J03_Tenth_hit_kills_the_enemy_and_scores() {
+	public void Tenth_hit_kills_the_enemy_and_scores() {
 		Run("level 1", "aim Enemy1", "hold X", "frames 9");
 		var enemy = Find("Enemy1");
 		Assert.Equal("Knocked_backward", enemy.animation.playing);
@@ -53,7 +53,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J04_Reload_at_no_rounds_or_on_B_locks_firing_and_refills_to_capacity() {
+	public void Reload_at_no_rounds_or_on_B_locks_firing_and_refills_to_capacity() {
 		var lines = Run("pref Sound Status=True", "level 1", "frames 1", "set Gun.currentRounds 0", "frames 1");
 		Assert.Equal("StandingReloadM4", Find("PlayerSolider").animation.playing);
 		Assert.Single(lines, "sound: Reload_sound");
@@ -69,7 +69,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J05_Stance_keys_switch_the_controls_and_the_device_button_swaps_the_touch_set() {
+	public void Stance_keys_switch_the_controls_and_the_device_button_swaps_the_touch_set() {
 		Run("level 1", "frames 1", "hold C", "frames 1");
 		var controls = Find("Disable_Control");
 		Assert.True(controls.GetComponent<PlayerRelativeControl02>().enabled);
@@ -94,7 +94,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J06_Level_4_brings_in_Enemies_Ins_once_no_enemy_is_left() {
+	public void Level_4_brings_in_Enemies_Ins_once_no_enemy_is_left() {
 		Run("level 4", "aim Enemy1", "hold X", "frames 10", "release X", "wait 1.8");
 		Assert.Null(Find("Enemies_Ins"));
 		Run("aim Enemy2", "hold X", "frames 10", "release X", "wait 1.8");
@@ -102,7 +102,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J07_Sniper_Enemy_swaps_the_hit_enemy_for_a_ragdoll_at_most_every_2_seconds() {
+	public void Sniper_Enemy_swaps_the_hit_enemy_for_a_ragdoll_at_most_every_2_seconds() {
 		Run("level 1", "aim Enemy1", "hold X", "frames 1", "release X");
 		var fireButton = Find("FireButton").GetComponent<FireButton>();
 		fireButton.Sniper_Enemy();
@@ -118,7 +118,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J08_Ammo_and_stance_hide_once_the_level_is_complete_but_reload_and_crosshair_stay() {
+	public void Ammo_and_stance_hide_once_the_level_is_complete_but_reload_and_crosshair_stay() {
 		Run("level 1", "frames 1");
 		Assert.True(Shown("Label", "12", "60") && Shown("Button", "6"));
 		Run("enter Level_End", "frames 1");
@@ -127,7 +127,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J09_GameController_shows_help_until_a_key_then_score_best_and_health() {
+	public void GameController_shows_help_until_a_key_then_score_best_and_health() {
 		Run("pref bestScore=7", "level 1", "frames 1");
 		Assert.True(Shown("DrawTexture", null, "Helpscreen"));
 		Run("hold Space", "frames 2");
@@ -139,7 +139,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J10_GameController_pause_stops_time_and_offers_resume_restart_and_menu() {
+	public void GameController_pause_stops_time_and_offers_resume_restart_and_menu() {
 		var lines = Run("platform Android", "level 1", "frames 1", "click 40 50", "frames 2");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Single(lines, Ad);
@@ -154,7 +154,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J11_Death_swaps_in_the_ragdoll_saves_a_beaten_best_and_stops_time_after_half_a_second() {
+	public void Death_swaps_in_the_ragdoll_saves_a_beaten_best_and_stops_time_after_half_a_second() {
 		Run("pref Sound Status=True", "level 1", "frames 1", "set GameController.score 3");
 		var lines = Run("set GameController.playerHealth 0", "frames 3");
 		Assert.Null(Find("Player"));
@@ -174,10 +174,10 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J12_GameController_bombs_show_when_picked_up_and_explode_together() => PlayBombs(1);
+	public void GameController_bombs_show_when_picked_up_and_explode_together() => PlayBombs(1);
 
 	[Fact]
-	public void J13_GameManager1_resets_its_prefs_pauses_and_records_a_death_once() {
+	public void GameManager1_resets_its_prefs_pauses_and_records_a_death_once() {
 		Run("pref Pause=1", "pref GameOver=1", "pref LevelClear=1", "level 2");
 		Engine.scene.First(o => o.name == "Bomb1").activeSelf = true;
 		Run("frames 1");
@@ -203,7 +203,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J14_GamePlayControl_pauses_with_a_volume_slider_and_shows_death_and_win_screens() {
+	public void GamePlayControl_pauses_with_a_volume_slider_and_shows_death_and_win_screens() {
 		Run("level 3", "frames 1");
 		Assert.True(Shown("Label", "31", "0") && !Shown("DrawTexture", null, "Youwin"));
 		Run("click 1180 20", "frames 1");
@@ -236,7 +236,7 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void J15_Level_Clear_Script_completes_the_level_with_next_retry_and_menu() {
+	public void Level_Clear_Script_completes_the_level_with_next_retry_and_menu() {
 		var lines = Run("level 1", "frames 1", "enter Level_End", "frames 1");
 		Assert.Contains("log: Level Completed", lines);
 		Assert.True(Shown("DrawTexture", null, "missioncomplete") && Shown("Button", "22") && Shown("Button", "20") && Shown("Button", "4"));
